@@ -1,0 +1,15 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+
+public class TrainingRoom : MonoBehaviour {
+
+    public GameObject loading;
+
+    public void BackToMainMenu()
+    {
+        // LoadScene finishes at the end of the frame, so the loading panel still gets turned on.
+        SceneManager.LoadScene("MainMenu");
+        loading.SetActive(true);
+    }
+}
