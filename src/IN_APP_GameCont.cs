@@ -152,7 +152,7 @@ public class IN_APP_GameCont : MonoBehaviour {
 		});
 	}
 	public void giveReward_ofVideo(){
-		cashBundlesManager.addCash (cashBundlesManager.getCash () +100);
+		cashBundlesManager.addCash (100);
 		allRefreshes ();
 	}
 

@@ -74,13 +74,6 @@ public class LevelManager : MonoBehaviour
         next_Button.SetActive(false);
 
         playerCashText.text = PlayerPrefs.GetInt("PlayerCash").ToString();
-        // Unlock_Level runs for every button, so each level under 15 is unlocked on every visit,
-        // and each call also adds 1 to LevelSelected.
-        for (int l = 0; l < levelBTN.Length; l++)
-        {
-            Unlock_Level(l);
-        }
-
     }
 
     public void Right()

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections;
+using UnityEngine.SceneManagement;
 
 public class UISceneLoader : MonoBehaviour
 {
@@ -25,6 +26,7 @@ public class UISceneLoader : MonoBehaviour
 		// The 1 s wait covers the 0.4 s delay plus the 0.4 s fade out.
 		yield return new WaitForSeconds(1.0f);
 
+		SceneManager.LoadScene(sceneName);
 		loadSceneInProgress = false;
 	}
 }
