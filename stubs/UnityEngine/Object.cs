@@ -97,7 +97,7 @@ namespace UnityEngine
 
         public static Object FindObjectOfType(Type type)
         {
-            foreach (GameObject go in Engine.Live())
+            foreach (GameObject go in Engine.ActiveObjects())
             {
                 foreach (Component c in go.components)
                 {
@@ -159,7 +159,7 @@ namespace UnityEngine
 
         public static GameObject FindGameObjectWithTag(string tag)
         {
-            foreach (GameObject go in Engine.Live())
+            foreach (GameObject go in Engine.ActiveObjects())
             {
                 if (go.tag == tag) return go;
             }
