@@ -95,16 +95,15 @@ public static partial class Scenes
         Btn("NativePopup", plugins, plugins.AddComponent<GVNativePopup_Example>().showPopup);
         Btn("NativeRateUs", plugins, GVNativeRateUs.openNativeRateUs);
 
-        cashBundlesManager bundles = Obj("CashBundles", plugins).AddComponent<cashBundlesManager>();
+        cashBundlesManager bundles = Obj("CashBundlesManager", plugins).AddComponent<cashBundlesManager>();
         GameObject canvas = bundles.canvasGameobject = Obj("CashCanvas", bundles.gameObject, false);
-        GameObject panel = Obj("CashPanel", canvas);
-        IN_APP_GameCont store = bundles.inApp_GameContent_Script = panel.AddComponent<IN_APP_GameCont>();
-        rewardsByVideos videos = panel.AddComponent<rewardsByVideos>();
-        store.panelMain = Obj("Main", panel);
-        store.panelConfirmation = Obj("Confirmation", panel, false);
+        IN_APP_GameCont store = bundles.inApp_GameContent_Script = canvas.AddComponent<IN_APP_GameCont>();
+        rewardsByVideos videos = canvas.AddComponent<rewardsByVideos>();
+        store.panelMain = Obj("Main", canvas);
+        store.panelConfirmation = Obj("Confirmation", canvas, false);
         store.confirmCash = Label("ConfirmCash", store.panelConfirmation);
-        store.blackOut = Obj("BlackOut", panel, false);
-        Btn("CloseCash", panel, bundles.hideCashBundle);
+        store.blackOut = Obj("BlackOut", canvas, false);
+        Btn("CloseCash", store.panelMain, bundles.hideCashBundle);
 
         store.listCashes = new[]
         {

@@ -148,7 +148,9 @@ public class IN_APP_GameCont : MonoBehaviour {
 		GVAnalyticsManager.instance.LogEvent (GVAnalyticsManager.GVAnalyticsEvent.WatchVideoEarnCoins);
 
 		GVAdsManager.instance.ShowRewardedVideo (delegate ( string network, string callback ) {
-			giveReward_ofVideo();
+			if (network.Equals ("incentivized_result_complete")) {
+				giveReward_ofVideo();
+			}
 		});
 	}
 	public void giveReward_ofVideo(){
