@@ -35,7 +35,7 @@ public abstract class GameTest : IDisposable
     protected static void Open(string scene)
     {
         Do("wait 3.5");
-        if (scene != "MainMenu") Do("load " + scene);
+        if (scene != "MainMenu") Do("load " + scene, "wait 0");
     }
 
     protected static GameObject Find(string name) { return Host.Find(name); }
