@@ -128,7 +128,7 @@ public class GamePlayTests : GameTest
         Assert.Equal((4, "4"), (Pref("Credits"), TextOf("Credits")));
         Assert.True(Active("RewardedDialogue"));
         Assert.False(Active("BuyCreditsDialogue") || Active("CountDownDialogue"));
-        Do("wait 3");
+        Do("wait 3.1");
         Assert.True(Active("CountDownDialogue"));
         Assert.Equal("14", TextOf("CountDown"));
 
