@@ -46,11 +46,7 @@ public static partial class Scenes
         Btn("Watch", vehicles.watch_Confirmation_Simple, vehicles.Show_One_Rewarded_Video);
         Btn("WatchVideo", root, () => vehicles.Enable_GameObject(vehicles.watch_Confirmation_Simple));
         GameObject offers = Dialogue("OffersDialogue", root, vehicles.Disable_GameObject);
-        for (int i = 1; i <= 3; i++)
-        {
-            int offer = i;
-            Btn("Offer" + i, offers, () => { vehicles.Set_Rewarded_Video_Num(offer); vehicles.Show_More_Rewarded_Video(); });
-        }
+        OfferButtons(offers, vehicles.Set_Rewarded_Video_Num, vehicles.Show_More_Rewarded_Video);
         Btn("Offers", root, () => vehicles.Enable_GameObject(offers));
         vehicles.awardedDialogue = Dialogue("AwardedDialogue", root, vehicles.Disable_GameObject);
         vehicles.rewardedCash = Label("AwardedCash", vehicles.awardedDialogue);

@@ -71,6 +71,16 @@ public static partial class Scenes
         return product;
     }
 
+    /// <summary>Offers 1 to 3: each sets its number, then shows a video.</summary>
+    static void OfferButtons(GameObject dialogue, Action<int> setOffer, UnityAction showVideo)
+    {
+        for (int i = 1; i <= 3; i++)
+        {
+            int offer = i;
+            Btn("Offer" + i, dialogue, () => { setOffer(offer); showVideo(); });
+        }
+    }
+
     static AudioSource Sound(GameObject owner) { return owner.AddComponent<AudioSource>(); }
 
     static Sprite Art(string name) { return new Sprite { name = name }; }
@@ -190,11 +200,7 @@ public static partial class Scenes
         Btn("Watch", menu.watch_Video_Confirmation_Simple, menu.Show_One_Rewarded_Video);
         Btn("WatchVideo", root, () => menu.Enable_GameObject(menu.watch_Video_Confirmation_Simple));
         menu.rewrdedDialogue = Dialogue("OffersDialogue", root, menu.Disable_GameObject);
-        for (int i = 1; i <= 3; i++)
-        {
-            int offer = i;
-            Btn("Offer" + i, menu.rewrdedDialogue, () => { menu.Set_Rewarded_Video_Num(offer); menu.Show_More_Rewarded_Video(); });
-        }
+        OfferButtons(menu.rewrdedDialogue, menu.Set_Rewarded_Video_Num, menu.Show_More_Rewarded_Video);
         menu.awardedDialogue = Dialogue("AwardedDialogue", root, menu.Disable_GameObject);
         menu.rewardedCashText = Label("AwardedCash", menu.awardedDialogue);
     }

@@ -44,13 +44,9 @@ public static class OneSignal
     public class Builder
     {
         internal string appId;
-        internal NotificationOpened opened;
 
-        public Builder HandleNotificationOpened(NotificationOpened handler)
-        {
-            opened = handler;
-            return this;
-        }
+        /// <summary>No notification arrives here, so the handler is never called.</summary>
+        public Builder HandleNotificationOpened(NotificationOpened handler) { return this; }
 
         public void EndInit() { Debug.Log("OneSignal: started with app id " + appId); }
     }
