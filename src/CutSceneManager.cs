@@ -310,14 +310,15 @@ public class CutSceneManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Must be started with StartCoroutine. After 1 s it shows the panel and its parent, then types
-	/// onto whatever the text already holds.
+	/// Must be started with StartCoroutine. After 1 s it shows the panel and its parent, clears the
+	/// text and types the last words.
 	/// </summary>
 	public IEnumerator Paul_Last_Words ()
 	{
 		yield return new WaitForSeconds (1.0f);
 		playerParent.SetActive (true);
 		playerParent.transform.parent.gameObject.SetActive (true);
+		player_Boss_Conversation_Text.text = string.Empty;
 		StartCoroutine (TikTik (conversation_Last_Words, player_Boss_Conversation_Text));
 	}
 }

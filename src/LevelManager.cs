@@ -329,7 +329,8 @@ public class LevelManager : MonoBehaviour
         Time.timeScale = 1;
         cash = PlayerPrefs.GetInt("PlayerCash");
         temp_Cash = addCash;
-        StartCoroutine(Cash_Animation());
+        StopCoroutine("Cash_Animation");
+        StartCoroutine("Cash_Animation");
     }
 
     IEnumerator Cash_Animation()

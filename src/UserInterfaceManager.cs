@@ -125,8 +125,8 @@ public class UserInterfaceManager : MonoBehaviour
             buttonClickSound.Play();
         }
         // This moves to the next stage by adding one to the stored level index before reloading
-        // the same scene.
-        PlayerPrefs.SetInt("LevelSelected", PlayerPrefs.GetInt("LevelSelected") + 1);
+        // the same scene; the last level stays the last.
+        PlayerPrefs.SetInt("LevelSelected", Mathf.Min(PlayerPrefs.GetInt("LevelSelected") + 1, GameManager.instance.levels.Length - 1));
         SceneManager.LoadScene("GamePlay");
 
     }  
@@ -155,6 +155,7 @@ public class UserInterfaceManager : MonoBehaviour
         {
             loading.SetActive(true);
         }
+        Destroy(GameObject.FindGameObjectWithTag("Menu"));
         SceneManager.LoadScene("MainMenu");
     }
     #endregion
@@ -265,8 +266,8 @@ public class UserInterfaceManager : MonoBehaviour
         countDownDialogue.SetActive(false);
         buyCreditsDialogue.SetActive(false);
         rewardedDialogue.SetActive(true);
-        // Clearing the flag lets Update tick the countdown again.
-        isContinueButtonPressed = false;
+        // The countdown stands still until ContinueAfterReward restarts it.
+        isContinueButtonPressed = true;
         Invoke("ContinueAfterReward", 3);
     }
     public void OnPurchaseFail_Credits()
@@ -280,6 +281,8 @@ public class UserInterfaceManager : MonoBehaviour
         // The countdown restarts at 15 seconds whatever countDownTime was set to in the inspector.
         countDownTime = 15;
         countDownDialogue.SetActive(true);
+        // Clearing the flag lets Update tick the countdown again.
+        isContinueButtonPressed = false;
     }
     public void NoCredits()
     {

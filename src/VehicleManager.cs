@@ -399,7 +399,8 @@ public class VehicleManager : MonoBehaviour
         cash = PlayerPrefs.GetInt("PlayerCash");
         temp_Cash = addCash;
 
-        StartCoroutine(Cash_Animation());
+        StopCoroutine("Cash_Animation");
+        StartCoroutine("Cash_Animation");
     }
 
     private System.Collections.IEnumerator Cash_Animation()

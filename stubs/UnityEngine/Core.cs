@@ -48,6 +48,7 @@ namespace UnityEngine
     public static class Mathf
     {
         public static int Abs(int value) { return Math.Abs(value); }
+        public static int Min(int a, int b) { return Math.Min(a, b); }
         public static float Lerp(float a, float b, float t) { return a + (b - a) * Math.Clamp(t, 0f, 1f); }
         public static float Clamp(float value, float min, float max) { return Math.Max(min, Math.Min(max, value)); }
     }
