@@ -195,7 +195,7 @@ public static partial class Scenes
         GameObject panel = Obj("CutScenePanel", canvas);
         cutScenes.firstLevelStoryParent = Obj("Story", panel, false);
         cutScenes.firstLevelStory_Text = Label("StoryText", Obj("StoryBox", cutScenes.firstLevelStoryParent));
-        cutScenes.firstLevelCity_Image = Obj("City", panel, false).AddComponent<Image>();
+        cutScenes.firstLevelCity_Image = Obj("City", cutScenes.firstLevelStoryParent, false).AddComponent<Image>();
         cutScenes.playerParent = Obj("Talk", panel, false);
         cutScenes.player_Boss_Image = Obj("Speaker", cutScenes.playerParent).AddComponent<Image>();
         cutScenes.player_Boss_Conversation_Text = Label("TalkText", cutScenes.playerParent);

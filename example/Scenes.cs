@@ -146,8 +146,8 @@ public static partial class Scenes
         videos.buttons = new[] { Btn("FreeClaim", store.panelMain, () => videos.functionVideo(0)).gameObject, Btn("Watch3Videos", store.panelMain, () => videos.functionVideo(1)).gameObject };
         videos.texts_ = new[] { Label("FreeClaimText", videos.buttons[0]), Label("Watch3VideosText", videos.buttons[1]) };
         videos.free_Claim_Reward_Text = Label("FreeClaimReward", videos.buttons[0], "100 CASH");
-        videos.rewarded_Dialogue = Obj("VideoRewardDialogue", canvas, false);
-        videos.rewarded_Cash_Text = Label("VideoRewardCash", videos.rewarded_Dialogue);
+        videos.rewarded_Dialogue = store.panelConfirmation;
+        videos.rewarded_Cash_Text = store.confirmCash;
     }
 
     static void MainMenu()

@@ -99,10 +99,12 @@ public class CashBundleTests : GameTest
         Assert.Equal(0, Pref("PlayerCash"));
         Do("click Watch3Videos");
         Assert.Equal(1000, Pref("PlayerCash"));
-        Assert.Equal("1000 Cash", TextOf("VideoRewardCash"));
+        Assert.Equal("1000 Cash", TextOf("ConfirmCash"));
         Do("click CashBundles", "click FreeClaim");
         Assert.Equal(1100, Pref("PlayerCash"));
         Assert.Equal("100 Cash", TextOf("ConfirmCash"));
+        Do("wait 2.6");
+        Assert.False(Active("Confirmation"));
         Do("click CashBundles");
         Assert.Equal("CLAIMED", TextOf("FreeClaimText"));
         Assert.False(Interactable("FreeClaim"));

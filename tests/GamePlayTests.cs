@@ -128,7 +128,9 @@ public class GamePlayTests : GameTest
         Assert.Equal((4, "4"), (Pref("Credits"), TextOf("Credits")));
         Assert.True(Active("RewardedDialogue"));
         Assert.False(Active("BuyCreditsDialogue") || Active("CountDownDialogue"));
-        Do("wait 3.1");
+        Do("wait 2.9");
+        Assert.Equal("7", UserInterfaceManager.instance.countDownText.text);
+        Do("wait 0.2");
         Assert.True(Active("CountDownDialogue"));
         Assert.Equal("14", TextOf("CountDown"));
 
@@ -153,6 +155,9 @@ public class GamePlayTests : GameTest
         Assert.True(Active("Level0(Clone)"));
         Do("finish", "click MainMenu");
         Assert.True(Active("Menu"));
+        Play(14);
+        Do("finish", "click Next", "wait 0");
+        Assert.True(Active("Level14(Clone)"));
     }
 
     [Fact]
@@ -207,7 +212,7 @@ public class GamePlayTests : GameTest
         Do("wait 6");
         Assert.Equal("ThreeRegions", Find("City").GetComponent<Image>().sprite.name);
         Do("wait 3.5");
-        Assert.False(Active("Talk") || Active("Story"));
+        Assert.False(Active("Talk") || Active("Story") || Active("City"));
     }
 
     [Theory]
@@ -231,6 +236,9 @@ public class GamePlayTests : GameTest
         Do("lastwords", "wait 1");
         Assert.True(Active("Talk"));
         Do("wait 2");
+        Assert.Equal("This is not the end.", TextOf("TalkText"));
+        Play(1);
+        Do("wait 10", "lastwords", "wait 3");
         Assert.Equal("This is not the end.", TextOf("TalkText"));
     }
 

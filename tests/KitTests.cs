@@ -32,9 +32,10 @@ public class KitTests : GameTest
         Assert.Null(sound.clip);
         Do("wait 0.1", "select LevelItem");
         Assert.Equal("ButtonSelect", sound.clip.name);
-        Do("click LevelItem");
-        Assert.Equal(("ButtonPress", 2), (sound.clip.name, GlobalGameSettings.currentLevelId));
+        Find("LevelItem").GetComponent<UILevelItem>().OnPointerDown(null);
         Get<UISceneLoader>().LoadScene("MainMenu");
+        Do("wait 0");
+        Assert.Equal(("ButtonPress", 2), (sound.clip.name, GlobalGameSettings.currentLevelId));
         Do("wait 0.7");
         Assert.InRange(Get<UIFader>().img.color.a, 0.2f, 0.9f);
         Do("wait 0.3");

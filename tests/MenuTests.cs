@@ -175,14 +175,19 @@ public class MenuTests : GameTest
     {
         Open(scene);
         PlayerPrefs.SetInt("PlayerCash", 1000);
-        if (scene == "MainMenu") Menu.Update_Cash(100);
-        if (scene == "VehicleSelection") VehicleManager.instance.Update_Cash(100);
-        if (scene == "LevelSelection") LevelManager.instance.Update_Cash(100);
+        AudioSource coin = scene == "MainMenu" ? Menu.coin_Adding_Sound : scene == "VehicleSelection" ? VehicleManager.instance.coin_Adding_Sound : LevelManager.instance.coin_Adding_Sound;
+        for (int start = 0; start < 2; start++)
+        {
+            if (scene == "MainMenu") Menu.Update_Cash(100);
+            if (scene == "VehicleSelection") VehicleManager.instance.Update_Cash(100);
+            if (scene == "LevelSelection") LevelManager.instance.Update_Cash(100);
+        }
         Do("wait " + delay);
         int shown = int.Parse(TextOf("Cash"));
         Assert.InRange(shown, 900, 995);
         Assert.Equal(0, shown % 5);
         Do("wait 1");
         Assert.Equal("1000", TextOf("Cash"));
+        Assert.False(coin.isPlaying);
     }
 }

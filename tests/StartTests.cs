@@ -36,12 +36,14 @@ public class StartTests : GameTest
     }
 
     [Fact]
-    public void J37_training_room_goes_back_to_the_main_menu()
+    public void J37_J7_training_room_and_training_run_go_back_to_the_main_menu_with_one_music()
     {
         Open("MainMenu");
         Do("click TrainingRoom", "click Back");
         Assert.True(Active("Menu"));
         Assert.Null(Get<TrainingRoom>());
+        Do("click Training", "wait 2", "click Pause", "click PauseMainMenu", "wait 0");
+        Assert.Single(Engine.ActiveObjects(), o => o.name == "MenuMusic");
     }
 
     [Fact]
