@@ -252,7 +252,7 @@ public class CutSceneManager : MonoBehaviour
 			yield return new WaitForSeconds (5f);
 			player_Boss_Conversation_Text.text = string.Empty;
 
-			if (activeCutScene.mainBoss_Sprite)
+			if (player_Sprite [PlayerPrefs.GetInt ("SelectedPlayer")])
 			{
 				player_Boss_Image.sprite = player_Sprite [PlayerPrefs.GetInt ("SelectedPlayer")];
 			}
@@ -298,7 +298,7 @@ public class CutSceneManager : MonoBehaviour
 			yield return new WaitForSeconds (3.5f);
 			player_Boss_Conversation_Text.text = string.Empty;
 
-			if (activeCutScene.mainBoss_Sprite)
+			if (player_Sprite [PlayerPrefs.GetInt ("SelectedPlayer")])
 			{
 				player_Boss_Image.sprite = player_Sprite [PlayerPrefs.GetInt ("SelectedPlayer")];
 			}

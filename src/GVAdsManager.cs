@@ -54,7 +54,7 @@ public class GVAdsManager : MonoBehaviour
     /// </summary>
     private void Awake()
     {
-        if (isFromAwake == false)
+        if (instance == null || instance.isFromAwake == false)
         {
             instance = this;
 

@@ -135,7 +135,6 @@ public class LevelManager : MonoBehaviour
         if (levelNum < 15)
         {
             PlayerPrefs.SetInt("UnlockLevel" + levelNum, 1);
-            PlayerPrefs.SetInt("LevelSelected", PlayerPrefs.GetInt("LevelSelected") + 1);
 
             Debug.Log("Unlocking Level: " + levelNum);
             levelBTN[levelNum].GetComponent<Button>().interactable = true;
@@ -360,8 +359,10 @@ public class LevelManager : MonoBehaviour
             playerCashText.text = add_Cash.ToString();
         }
 
-        // Unlike the check inside the loop, this assumes coin_Adding_Sound is assigned.
-        coin_Adding_Sound.Stop();
+        if (coin_Adding_Sound)
+        {
+            coin_Adding_Sound.Stop();
+        }
 
         if (AudioListener.pause)
         {

@@ -412,7 +412,10 @@ public class MenuManager : MonoBehaviour
             playerCashText.text = add_Cash.ToString();
         }
 
-        coin_Adding_Sound.Stop();
+        if (coin_Adding_Sound)
+        {
+            coin_Adding_Sound.Stop();
+        }
 
         if (AudioListener.pause)
         {

@@ -85,9 +85,9 @@ public class PropsSpawner : MonoBehaviour
         int i = 0;
         while (i < numberOFObjects)
         {
-            // Prop indices are drawn from 0 to 5, so numberOFObjects must be at most 6 and
-            // differentProps needs at least 6 entries.
-            int index = Random.Range(0, 6);
+            // Prop indices are drawn over differentProps, so numberOFObjects must be at most its
+            // length.
+            int index = Random.Range(0, differentProps.Length);
 
             if (!storeRandomNumberForDifferentObjects.Contains(index))
             {

@@ -3,7 +3,7 @@ using System.Collections;
 
 using UnityEngine.UI;
 
-[RequireComponent(typeof(Sprite))]
+[RequireComponent(typeof(Image))]
 public class UISpriteFade : MonoBehaviour {
 
 	Image image;

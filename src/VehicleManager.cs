@@ -429,7 +429,10 @@ public class VehicleManager : MonoBehaviour
             Time.timeScale = 1;
             playerCash.text = add_Cash.ToString();
         }
-        coin_Adding_Sound.Stop();
+        if (coin_Adding_Sound)
+        {
+            coin_Adding_Sound.Stop();
+        }
 
         if (AudioListener.pause)
         {

@@ -89,10 +89,10 @@ public class cashBundlesManager : MonoBehaviour {
 
 		if (MenuManager.instance) 
 		{
-			MenuManager.instance.playerCashText.text = PlayerPrefs.GetInt ("PlayerCash").ToString();
+			MenuManager.instance.playerCashText.text = PlayerPrefs.GetInt (CASH_STR).ToString();
 		}
 		if (VehicleManager.instance) {
-			VehicleManager.instance.playerCash.text = PlayerPrefs.GetInt ("PlayerCash").ToString();
+			VehicleManager.instance.playerCash.text = PlayerPrefs.GetInt (CASH_STR).ToString();
 
 		}
 

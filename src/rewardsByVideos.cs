@@ -64,6 +64,7 @@ public class rewardsByVideos : MonoBehaviour {
 		//this condition is required to skip adds 
 		if (Application.platform == RuntimePlatform.OSXEditor || Application.platform == RuntimePlatform.WindowsEditor) {
 			resumeFromVideo(i);
+			return;
 		}
 		GVAnalyticsManager.instance.LogEvent ("watch_video_to_for_cash_bundle");
 		GVAdsManager.instance.ShowRewardedVideo (delegate ( string network, string callback ) {

@@ -66,6 +66,16 @@ public class GamePlayTests : GameTest
     }
 
     [Fact]
+    public void J29_props_are_drawn_from_a_shorter_list_too()
+    {
+        Play(2);
+        PropsSpawner spawner = Get<GameManager>().propSpawner;
+        spawner.differentProps = spawner.differentProps.Take(3).ToArray();
+        for (int i = 0; i < 5; i++) spawner.Spawn_Random_Objects_Above_Player();
+        Assert.Equal(3, Props().Length);
+    }
+
+    [Fact]
     public void J29_no_props_on_a_level_without_falling_objects()
     {
         Play(1);

@@ -122,7 +122,7 @@ public class SelectionTests : GameTest
     {
         Open("LevelSelection");
         Do("click Level0", "click UnlockLevel", "click WatchToUnlock");
-        Assert.Equal(1, Pref("UnlockLevel1"));
+        Assert.Equal((1, 0), (Pref("UnlockLevel1"), Pref("LevelSelected")));
         Assert.True(Interactable("Level1"));
         Assert.False(Active("Lock1"));
         Assert.True(Active("LevelUnlockedDialogue"));

@@ -36,6 +36,16 @@ public class StartTests : GameTest
     }
 
     [Fact]
+    public void J1_a_reloaded_splash_keeps_the_first_ads_manager()
+    {
+        Do("wait 3.5");
+        GVAdsManager first = GVAdsManager.instance;
+        Do("load Splash", "wait 0");
+        Assert.Same(first, GVAdsManager.instance);
+        Assert.Single(Engine.ActiveObjects(), o => o.name == "Plugins");
+    }
+
+    [Fact]
     public void J37_J7_training_room_and_training_run_go_back_to_the_main_menu_with_one_music()
     {
         Open("MainMenu");
